@@ -775,8 +775,8 @@ public class GameManager : MonoBehaviour
         
         // The camera target is set from player_ and then read back into player_, so both end up
         // pointing at the same transform.
-        MainCam.GetComponent<SmoothFollow>().target = player_.transform;
-        player_ = MainCam.GetComponent<SmoothFollow>().target;
+        SmoothFollow.target = player_.transform;
+        player_ = SmoothFollow.target;
         
         RevivePanal.SetActive(false);
         CheckPoint.ins.SpwanPlayer();
