@@ -90,6 +90,8 @@ public static class Program
                 line += $" \"{text.text}\"";
             if (g.GetComponent<Button>() is Button button)
                 line += button.interactable ? " [button]" : " [button, off]";
+            if (g.GetComponent<Renderer>() is Renderer renderer && renderer.sharedMaterial.mainTexture)
+                line += " skin " + renderer.sharedMaterial.mainTexture.name;
             if (g.GetComponent<Slider>() is Slider slider)
                 line += $" {slider.value:0.#} of {slider.maxValue:0.#}";
             Console.WriteLine(line);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using DG.Tweening;
 
@@ -131,7 +132,7 @@ public class UI_Manager : MonoBehaviour
         WaterStuntCloseBtn.SetActive(true);
     }
 
-    void closeWaterStuntAd()
+    public void closeWaterStuntAd()
     {
         WaterStuntAd.SetActive(false);
         GoogleMobileAdsManager.Instance.ShowSmallAdmobBanner();
@@ -373,6 +374,23 @@ public class UI_Manager : MonoBehaviour
     public void CustomLink(string Link)
     {
         Application.OpenURL(Link);
+    }
+
+    /// <summary>
+    /// A level button and the endless button: GameManager and Timer read Mode and Levels when the
+    /// gameplay scene starts.
+    /// </summary>
+    public void PlayLevel(int level)
+    {
+        PlayerPrefs.SetString("Mode", "Levels");
+        PlayerPrefs.SetInt("Levels", level);
+        SceneManager.LoadSceneAsync(2);
+    }
+
+    public void PlayEndless()
+    {
+        PlayerPrefs.SetString("Mode", "Endless");
+        SceneManager.LoadSceneAsync(2);
     }
 
  

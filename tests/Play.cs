@@ -1,22 +1,27 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine is static, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts a scene as the example does, with fresh prefs, and plays typed lines as a player would.
+/// Each test starts from a cleared engine and fresh prefs, builds scenes as the example does and plays
+/// typed lines as a player would.
 /// </summary>
 public abstract class Play
 {
-    protected static void Start(int scene)
+    protected Play()
     {
         Host.Reset();
         PlayerPrefs.DeleteAll();
-        Program.Start(scene);
+        Constant.instance.qudao = Constant.QuDaoType.HUAWEI;
     }
+
+    protected static void Start(int scene) => Program.Start(scene);
 
     /// <summary>Runs the lines and returns what the game and its services printed.</summary>
     protected static string Do(params string[] lines)
@@ -37,4 +42,11 @@ public abstract class Play
     }
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    /// <summary>The scene's object of that name, shown or hidden.</summary>
+    protected static GameObject Any(string name) => Host.objects.First(g => g.name == name);
+
+    protected static string TextOf(string name) => Any(name).GetComponent<Text>().text;
+
+    protected static bool Pressable(string name) => GameObject.Find(name).GetComponent<Button>().interactable;
 }
