@@ -423,7 +423,17 @@ public class GameManager : MonoBehaviour
    
     public void ScoringBehaviour()
     {
-
+        float speed = RMP_Player.GetComponent<Rigidbody>().velocity.magnitude;
+        float z = RMP_Player.transform.position.z;
+        PlayerSpeed.text = ((int)speed).ToString();
+        DistanceText.text = ((int)z).ToString();
+        // Only riding at speed scores, by the distance ridden since the last frame.
+        if (speed >= minSpeedForGainScore)
+        {
+            score += z - dist;
+            ScoreUpdate.text = ((int)score).ToString();
+        }
+        dist = z;
     }
    
     public void Reward()
