@@ -92,6 +92,10 @@ public static class Program
                 line += button.interactable ? " [button]" : " [button, off]";
             if (g.GetComponent<Renderer>() is Renderer renderer && renderer.sharedMaterial.mainTexture)
                 line += " skin " + renderer.sharedMaterial.mainTexture.name;
+            if (g.GetComponent<Camera>() || g.GetComponent<TrafficCar>())
+                line += " at " + g.transform.position;
+            if (g.GetComponent<SmoothFollow>() is SmoothFollow follow)
+                line += $", height {follow.topHeight:0.##}, distance {follow.topDistance:0.##}";
             if (g.GetComponent<Slider>() is Slider slider)
                 line += $" {slider.value:0.#} of {slider.maxValue:0.#}";
             Console.WriteLine(line);

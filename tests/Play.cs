@@ -19,9 +19,20 @@ public abstract class Play
         Host.Reset();
         PlayerPrefs.DeleteAll();
         Constant.instance.qudao = Constant.QuDaoType.HUAWEI;
+        // This run has shown the remove-ads pauses already; the test of them clears these.
+        GameManager.checkInapp = GameManager.checkInapp1 = 1;
     }
 
     protected static void Start(int scene) => Program.Start(scene);
+
+    /// <summary>From the menu, the level button (or the endless one for 0) and the first frame.</summary>
+    protected static string Ride(int level)
+    {
+        Start(1);
+        return Do(level == 0 ? "call UI_Manager PlayEndless" : "call UI_Manager PlayLevel " + level, "wait 0.02");
+    }
+
+    protected static GameObject Bike => GameObject.Find("rigid_bike");
 
     /// <summary>Runs the lines and returns what the game and its services printed.</summary>
     protected static string Do(params string[] lines)

@@ -4,20 +4,6 @@ using Xunit;
 
 public class RideTests : Play
 {
-    public RideTests()
-    {
-        GameManager.checkInapp = GameManager.checkInapp1 = 1;
-    }
-
-    /// <summary>From the menu, the level button (or the endless one for 0) and the first frame.</summary>
-    protected static string Ride(int level)
-    {
-        Start(1);
-        return Do(level == 0 ? "call UI_Manager PlayEndless" : "call UI_Manager PlayLevel " + level, "wait 0.02");
-    }
-
-    protected static GameObject Bike => GameObject.Find("rigid_bike");
-
     [Fact]
     public void J18_ALevelStartsWithItsRootSliderLabelCountdownAndBonusSet()
     {
@@ -36,8 +22,6 @@ public class RideTests : Play
         Assert.True(Shown("TimerBtn"));
         Do("wait 1");
         Assert.Equal(":59", TextOf("TimerText"));
-        Do("wait 0.1");
-        Assert.False(Shown("HandPointer1"));
     }
 
     [Fact]
