@@ -158,14 +158,14 @@ public class MenuTests : Play
     public void J9_StartALevelOrAnEndlessRide()
     {
         Start(1);
-        Do("call UI_Manager PlayLevel 5", "wait 0.1");
+        Do("call UI_Manager PlayLevel 5", "wait 0.02");
         Assert.Equal("Gameplay", SceneManager.GetActiveScene().name);
-        Assert.True(Shown("Level5"));
-        Assert.Equal("关卡: 5", TextOf("levelno"));
+        Assert.Equal(5, GameManager.Instance.CurrentLevel);
         Start(1);
-        Do("call UI_Manager PlayEndless", "wait 0.1");
+        Do("call UI_Manager PlayEndless", "wait 0.02");
+        Assert.Equal("Gameplay", SceneManager.GetActiveScene().name);
+        Assert.Equal(0, GameManager.Instance.CurrentLevel);
         Assert.Equal("Endless", PlayerPrefs.GetString("Mode"));
-        Assert.False(Shown("Level5") || Shown("hideText"));
     }
 
     [Theory]

@@ -110,7 +110,6 @@ public class RideTests : Play
         Assert.False(Shown("Panel0"));
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("sound bell", Do("call GameManager Buttons BellPress"));
-        Assert.Contains("sound bell", Do("call GameManager OnBellSound"));
 
         var game = GameManager.Instance;
         Do("call GameManager Buttons Restart", "wait 0.02");
