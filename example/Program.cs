@@ -51,10 +51,9 @@ public static class Program
                 Call(words[1], words[2], words.Length > 3 ? words[3] : null);
                 break;
             case "enter":
-                GameObject.Find(words[1]).SendMessage("OnTriggerEnter", GameObject.Find("rigid_bike").GetComponent<Collider>());
-                break;
             case "leave":
-                GameObject.Find(words[1]).SendMessage("OnTriggerExit", GameObject.Find("rigid_bike").GetComponent<Collider>());
+                var message = words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit";
+                GameObject.Find(words[1]).SendMessage(message, GameObject.Find("rigid_bike").GetComponent<Collider>());
                 break;
             case "pause":
             case "resume":

@@ -78,8 +78,9 @@ public static class Scenes
         follow.enabled = false;
         follow.hoodCam = bike.transform;
         follow._cameraOffset = new Vector3(0, 3, -8);
-        mainCam.AddComponent<lerp_cam_main>().target = New("CamPoint").transform;
-        GameObject.Find("CamPoint").transform.position = follow._cameraOffset;
+        var camPoint = New("CamPoint").transform;
+        camPoint.position = follow._cameraOffset;
+        mainCam.AddComponent<lerp_cam_main>().target = camPoint;
         var outerCam = Add<Camera>("OuterCam", false);
         var outerFollow = outerCam.gameObject.AddComponent<PlayerFollow>();
         outerFollow.PlayerTransform = bike.transform;
