@@ -90,11 +90,11 @@ public static class Scenes
         game.audioClip = Clips("bell", "effect", "coin", "jump", "clock");
         game.Refrence = Objects("Panel", 7);
         game.MainMeunu = Add<InputRig>("MainMeunu").gameObject;
-        // Slot 0 is unused: GameManager.Start indexes the roots by level number.
-        game.Levels = Objects("Level", 21);
+        // One root per level, level 1 first; the next level of level n is NextToLoad[n].
+        game.Levels = Enumerable.Range(1, 20).Select(i => New("Level" + i, false)).ToArray();
         for (int i = 0; i < game.Levels.Length; i++)
-            game.Levels[i].transform.position = new Vector3(0, 0, 100 + 50 * i);
-        game.NextToLoad = Enumerable.Repeat(2, 21).ToArray();
+            game.Levels[i].transform.position = new Vector3(0, 0, 150 + 50 * i);
+        game.NextToLoad = Enumerable.Repeat(2, 20).ToArray();
         game.CameraView = new[] { mainCam.AddComponent<Camera>(), outerCam };
         game.CameraButtons = new[] { New("InnerViewBtn", false), New("OuterViewBtn") };
         game.minSpeedForGainScore = 1;

@@ -251,13 +251,10 @@ public class GameManager : MonoBehaviour
             {
                 if(CurrentLevel == i + 1)
                 {
-                    // Levels is indexed by the level number itself, not i, so element 0 is never
-                    // activated here and a level equal to Levels.Length would index past the end;
-                    // only levels 1 to Levels.Length-1 reach this line.
-                    Levels[CurrentLevel].gameObject.SetActive(true);
+                    Levels[i].gameObject.SetActive(true);
                     // The progress slider runs from the player's z up to the z of the active level
                     // root, so that root's position marks the finish distance.
-                    slider.maxValue = Levels[CurrentLevel].transform.position.z;
+                    slider.maxValue = Levels[i].transform.position.z;
                     // The revive prompt reads: "You were just one step away from finishing this
                     // level."
                     reviveText.text = "你差一点就可以完成这一关了";
@@ -379,13 +376,16 @@ public class GameManager : MonoBehaviour
 
             RevivePanal.SetActive(false);
             SetPlayerPrefForUnlock();
-            PlayerPrefs.SetInt("Levels", CurrentLevel + 1);
 
             if (CurrentLevel != 20)
             {
-                // Next loads nothing from level 20, yet the Levels pref has already been set to 21
-                // above.
+                PlayerPrefs.SetInt("Levels", CurrentLevel + 1);
                 SceneManager.LoadSceneAsync(NextToLoad[CurrentLevel]);
+            }
+            else
+            {
+                // Level 20 is the last, so Next goes back to the menu.
+                SceneManager.LoadSceneAsync(1);
             }
             Constant.instance.openInsert(0);
         }
@@ -765,10 +765,16 @@ public class GameManager : MonoBehaviour
         SetPlayerPrefForUnlock();
         RevivePanal.SetActive(false);
         ReviveCount = 0;
-        PlayerPrefs.SetInt("Levels", CurrentLevel + 1);
-        // NextToLoad is indexed by the current level number, so it needs at least CurrentLevel + 1
-        // entries; unlike Next, there is no level 20 check here.
-        SceneManager.LoadSceneAsync(NextToLoad[CurrentLevel]);
+        // As with Next, there is no level after 20, so skipping it goes back to the menu.
+        if (CurrentLevel != 20)
+        {
+            PlayerPrefs.SetInt("Levels", CurrentLevel + 1);
+            SceneManager.LoadSceneAsync(NextToLoad[CurrentLevel]);
+        }
+        else
+        {
+            SceneManager.LoadSceneAsync(1);
+        }
     }
     public void SkipReward()
     {

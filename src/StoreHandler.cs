@@ -115,7 +115,7 @@ public class StoreHandler : MonoBehaviour
         selectedcharacterTex = PlayerPrefs.GetInt("CurrentSelectedCharacter", 0);
         selectedcycleTex = PlayerPrefs.GetInt("CurrentSelectedCycle", 0);
         GameAnalytics.instance.SelectedItemEvent("CurrentCharacter " + selectedcharacterTex);
-        GameAnalytics.instance.SelectedItemEvent("CurrentCharacter " + selectedcycleTex);
+        GameAnalytics.instance.SelectedItemEvent("CurrentCycle " + selectedcycleTex);
     }
 
     #endregion Unity Callbacks

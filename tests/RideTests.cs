@@ -173,7 +173,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J26_NextLevelAndNothingAfterLevel20()
+    public void J26_NextLevelAndTheMenuAfterLevel20()
     {
         Ride(6);
         Do("call GameManager GameComplete", "call GameManager Buttons Next", "wait 0.02");
@@ -181,10 +181,10 @@ public class RideTests : Play
         Assert.Equal(1, Time.timeScale);
 
         Ride(20);
-        var game = GameManager.Instance;
-        Do("call GameManager GameComplete", "call GameManager Buttons Next", "wait 0.1");
-        Assert.True(game == GameManager.Instance && Shown("Level20"));
-        Assert.Equal(21, PlayerPrefs.GetInt("Levels"));
+        Assert.True(Shown("Level20"));
+        Do("call GameManager GameComplete", "call GameManager Buttons Next", "wait 0.02");
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal(20, PlayerPrefs.GetInt("Levels"));
     }
 
     [Fact]
@@ -230,5 +230,10 @@ public class RideTests : Play
         Assert.Equal(6, PlayerPrefs.GetInt("Levels"));
         Assert.Equal(1, PlayerPrefs.GetInt("Unlocklevels"));
         Assert.Equal(0, GameManager.ReviveCount);
+
+        Ride(20);
+        Do("call GameManager SkipReward", "wait 0.02");
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal(20, PlayerPrefs.GetInt("Levels"));
     }
 }
