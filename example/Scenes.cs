@@ -90,7 +90,7 @@ public static class Scenes
         game.audioClip = Clips("bell", "effect", "coin", "jump", "clock");
         game.Refrence = Objects("Panel", 7);
         game.MainMeunu = Add<InputRig>("MainMeunu").gameObject;
-        // One root per level, level 1 first; the next level of level n is NextToLoad[n].
+        // One root per level, level 1 first; Next from level n loads the scene NextToLoad[n].
         game.Levels = Enumerable.Range(1, 20).Select(i => New("Level" + i, false)).ToArray();
         for (int i = 0; i < game.Levels.Length; i++)
             game.Levels[i].transform.position = new Vector3(0, 0, 150 + 50 * i);
