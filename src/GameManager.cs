@@ -340,8 +340,7 @@ public class GameManager : MonoBehaviour
     }
     void sliderUpdate()
     {
-        Vector3 getpos =player.transform.position;
-        slider.value = getpos.z;
+        slider.value = player.transform.position.z;
     }
    
 
@@ -357,8 +356,7 @@ public class GameManager : MonoBehaviour
         {
             RevivePanal.SetActive(false);
             player.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-            Scene scene = SceneManager.GetActiveScene();
-            SceneManager.LoadSceneAsync(scene.name);
+            SceneManager.LoadSceneAsync(SceneManager.GetActiveScene().name);
             ScoreShowOnText();
             Constant.instance.openInsert(0);
         }

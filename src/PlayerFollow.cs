@@ -26,14 +26,9 @@ public class PlayerFollow : MonoBehaviour
     // Update is called once per frame
     void FixedUpdate()
     {
-        Vector3 tempVec;
-        
         // Subtracts the offset, so a positive offset places the camera behind and below the
-        // player.
-        tempVec = PlayerTransform.position - _cameraOffset;
-
-        // The fraction of the gap closed each tick is SmoothFactor times deltaTime, e.g. 0.5 ×
-        // 0.02 = 1%, so following is slow at defaults.
-        transform.position = Vector3.Lerp(transform.position, tempVec, SmoothFactor * Time.deltaTime);
+        // player. The fraction of the gap closed each tick is SmoothFactor times deltaTime, e.g.
+        // 0.5 × 0.02 = 1%, so following is slow at defaults.
+        transform.position = Vector3.Lerp(transform.position, PlayerTransform.position - _cameraOffset, SmoothFactor * Time.deltaTime);
     }
 }
