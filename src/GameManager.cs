@@ -619,7 +619,7 @@ public class GameManager : MonoBehaviour
     }
     IEnumerator bodyCounter(int count)
     {
-        int ee = 0;
+        int stepCounter = 0;
         // The loop stops only when start equals count exactly; a count of zero skips it, but a
         // negative count would never be reached and the loop would not end.
         for (int start = 0; start != count;)
@@ -628,9 +628,9 @@ public class GameManager : MonoBehaviour
             winText.text = ": " + (++start);
             // Yields one frame after every 51 increments, so a score of 510 takes about ten frames
             // to count up.
-            if (++ee > 50)
+            if (++stepCounter > 50)
             {
-                ee = 0;
+                stepCounter = 0;
                 yield return new WaitForSeconds(0);
             }
         }
@@ -638,16 +638,16 @@ public class GameManager : MonoBehaviour
     }
     IEnumerator UpdateScore(int count)
     {
-        // ee starts at 10 and yields once it passes 250, so the first frame shows 241 increments
-        // and each later frame 241 more.
-        int ee = 10;
+        // stepCounter starts at 10 and yields once it passes 250, so the first frame shows 241
+        // increments and each later frame 241 more.
+        int stepCounter = 10;
         for (int start = 0; start != count;)
         {
 
             Score_.text = ": " + (++start);
-            if (++ee > 250)
+            if (++stepCounter > 250)
             {
-                ee = 10;
+                stepCounter = 10;
                 yield return new WaitForSeconds(0);
             }
         }
