@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class StoreHandler : MonoBehaviour
 {
-    #region Varibales
+    #region Variables
 
     #region SingleTon
 
