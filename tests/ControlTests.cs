@@ -9,7 +9,7 @@ public class ControlTests : Play
     static InputRig Rig => GameObject.Find("MainMeunu").GetComponent<InputRig>();
 
     [Fact]
-    public void J23_HandleOrTiltWithOneTimeTutorialsCountdownAndControlPanel()
+    public void HandleOrTiltWithOneTimeTutorialsCountdownAndControlPanel()
     {
         PlayerPrefs.SetInt("initial1", 1);
         Ride(2);
@@ -73,7 +73,7 @@ public class ControlTests : Play
     }
 
     [Fact]
-    public void J30_CameraViewsAndCameraChange()
+    public void CameraViewsAndCameraChange()
     {
         PlayerPrefs.SetInt("initial1", 1);
         Ride(2);
@@ -120,7 +120,7 @@ public class ControlTests : Play
     }
 
     [Fact]
-    public void J31_EffectsAndSounds()
+    public void EffectsAndSounds()
     {
         Ride(2);
         Assert.Contains("sound effect", Do("call GameManager EffectParticalOn"));
@@ -133,7 +133,7 @@ public class ControlTests : Play
     }
 
     [Fact]
-    public void J32_TrafficHaltsWhileTheBikeIsInItsZone()
+    public void TrafficHaltsWhileTheBikeIsInItsZone()
     {
         Ride(2);
         var car = GameObject.Find("TrafficCar").transform;
@@ -147,7 +147,7 @@ public class ControlTests : Play
     }
 
     [Fact]
-    public void J33_TutorialPointers()
+    public void TutorialPointers()
     {
         Ride(1);
         Do("wait 0.1");
@@ -167,7 +167,7 @@ public class ControlTests : Play
     }
 
     [Fact]
-    public void J34_TimerStopAndResume()
+    public void TimerStopAndResume()
     {
         Ride(2);
         Do("wait 2");

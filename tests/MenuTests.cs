@@ -8,7 +8,7 @@ public class MenuTests : Play
     static string[] Panels() => Enumerable.Range(0, 12).Select(i => "Panel" + i).Where(Shown).ToArray();
 
     [Fact]
-    public void J1_LoadingLeadsToTheMenuAfterTwoSeconds()
+    public void LoadingLeadsToTheMenuAfterTwoSeconds()
     {
         Start(0);
         Do("wait 1.9");
@@ -18,7 +18,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J2_MenuOpensWithProgressCoinsAdsAndControls()
+    public void MenuOpensWithProgressCoinsAdsAndControls()
     {
         UI_Manager.checkonce = 0;
         PlayerPrefs.SetInt("Unlocklevels", 3);
@@ -52,7 +52,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J3_PanelNavigationWithItsAdsSoundAndAnalytics()
+    public void PanelNavigationWithItsAdsSoundAndAnalytics()
     {
         Start(1);
         var printed = Do("call UI_Manager EnablePanel 1");
@@ -90,7 +90,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J4_CoinAndBundleShopsReturnWhereTheyCameFrom()
+    public void CoinAndBundleShopsReturnWhereTheyCameFrom()
     {
         Start(1);
         Do("call UI_Manager EnablePanel 5", "call StoreHandler CustomSelectedCharacter 1", "call StoreHandler BuyCharacter");
@@ -107,7 +107,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J5_EachVideoEarns1000CoinsOnce()
+    public void EachVideoEarns1000CoinsOnce()
     {
         Start(1);
         Do("call UI_Manager Reward");
@@ -118,7 +118,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J6_UnlockAllLevels()
+    public void UnlockAllLevels()
     {
         Start(1);
         Do("call UI_Manager InAppLevels");
@@ -126,7 +126,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J7_ControlChoiceIsKeptUntilTheAppIsPaused()
+    public void ControlChoiceIsKeptUntilTheAppIsPaused()
     {
         Start(1);
         Do("call UI_Manager Select_Handle");
@@ -142,7 +142,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J8_LevelPagesLeftAndRight()
+    public void LevelPagesLeftAndRight()
     {
         Start(1);
         Do("call UI_Manager right");
@@ -155,7 +155,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J9_StartALevelOrAnEndlessRide()
+    public void StartALevelOrAnEndlessRide()
     {
         Start(1);
         Do("call UI_Manager PlayLevel 5", "wait 0.02");
@@ -172,7 +172,7 @@ public class MenuTests : Play
     [InlineData(Constant.QuDaoType.HUAWEI, "video libao", "")]
     [InlineData(Constant.QuDaoType.OPPO, "video moregame close yinsi gonggao kefu", "客服QQ：100000002")]
     [InlineData(Constant.QuDaoType.VIVO, "video close yinsi gonggao kefu", "客服QQ：100000001")]
-    public void J10_ChannelIconsShowPerChannel(Constant.QuDaoType qudao, string icons, string support)
+    public void ChannelIconsShowPerChannel(Constant.QuDaoType qudao, string icons, string support)
     {
         Constant.instance.qudao = qudao;
         Start(1);
@@ -183,7 +183,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J11_ExitMoreGamesPrivacyLinksAndInterstitials()
+    public void ExitMoreGamesPrivacyLinksAndInterstitials()
     {
         Start(1);
         Assert.Contains("openInsertVO(1)", Do("wait 0.1"));
@@ -195,7 +195,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J12_SelfHidingObject()
+    public void SelfHidingObject()
     {
         Start(1);
         Assert.False(Shown("MySetEnable"));

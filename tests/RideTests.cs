@@ -5,7 +5,7 @@ using Xunit;
 public class RideTests : Play
 {
     [Fact]
-    public void J18_ALevelStartsWithItsRootSliderLabelCountdownAndBonusSet()
+    public void ALevelStartsWithItsRootSliderLabelCountdownAndBonusSet()
     {
         Ride(1);
         Assert.True(Shown("Level1") && !Shown("Level2"));
@@ -25,7 +25,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J19_AnEndlessRideStartsWithTheLevelUiHiddenAndTheTimerCountingUp()
+    public void AnEndlessRideStartsWithTheLevelUiHiddenAndTheTimerCountingUp()
     {
         PlayerPrefs.SetInt("Levels", 2);
         Ride(0);
@@ -36,7 +36,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J20_RemoveAdsPauseOnLevels3And9OncePerRunWithNothingMovingUntilClosed()
+    public void RemoveAdsPauseOnLevels3And9OncePerRunWithNothingMovingUntilClosed()
     {
         GameManager.checkInapp = GameManager.checkInapp1 = 0;
         foreach (var level in new[] { 3, 9 })
@@ -58,7 +58,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J21_CameraIntroHandsOverToTheFollowCameraThenHudBikeAndFirstTimeTutorial()
+    public void CameraIntroHandsOverToTheFollowCameraThenHudBikeAndFirstTimeTutorial()
     {
         Ride(2);
         var cam = GameObject.Find("MainCam");
@@ -83,7 +83,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J22_RidingMovesTheSliderScoresAndTheCameraFollows()
+    public void RidingMovesTheSliderScoresAndTheCameraFollows()
     {
         Ride(2);
         Do("wait 10");
@@ -97,7 +97,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J24_PauseResumeRestartMenuBellAndHome()
+    public void PauseResumeRestartMenuBellAndHome()
     {
         Ride(2);
         Do("wait 3", "call GameManager Buttons Pause");
@@ -123,7 +123,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J25_LevelCompleteCountsUpThenShowsTheCompletePanelWithTheNextLevelUnlocked()
+    public void LevelCompleteCountsUpThenShowsTheCompletePanelWithTheNextLevelUnlocked()
     {
         PlayerPrefs.SetInt("Score", 600);
         Ride(2);
@@ -173,7 +173,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J26_NextLevelAndTheMenuAfterLevel20()
+    public void NextLevelAndTheMenuAfterLevel20()
     {
         Ride(6);
         Do("call GameManager GameComplete", "call GameManager Buttons Next", "wait 0.02");
@@ -188,7 +188,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J27_TimeUpFailsTheLevelWithItsAdOncePerLoad()
+    public void TimeUpFailsTheLevelWithItsAdOncePerLoad()
     {
         Ride(2);
         var printed = Do("wait 41.9");
@@ -204,7 +204,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J28_ReviveByVideoAtTheCheckpoint()
+    public void ReviveByVideoAtTheCheckpoint()
     {
         Ride(2);
         Do("wait 12", "call GameManager GameFailed");
@@ -222,7 +222,7 @@ public class RideTests : Play
     }
 
     [Fact]
-    public void J29_SkipTheLevelByVideo()
+    public void SkipTheLevelByVideo()
     {
         Ride(5);
         Do("call GameManager SkipReward", "wait 0.02");

@@ -6,7 +6,7 @@ public class ShopTests : Play
     static string Skin(string name) => Any(name).GetComponent<Renderer>().sharedMaterial.mainTexture.name;
 
     [Fact]
-    public void J13_BrowseCharacterAndCycleSkins()
+    public void BrowseCharacterAndCycleSkins()
     {
         Start(1);
         Do("call StoreHandler CustomSelectedCharacter 2");
@@ -22,7 +22,7 @@ public class ShopTests : Play
     }
 
     [Fact]
-    public void J14_BuyASkinOrSeeTheNotEnoughPanel()
+    public void BuyASkinOrSeeTheNotEnoughPanel()
     {
         PlayerPrefs.SetInt("Score", 1200);
         Start(1);
@@ -45,7 +45,7 @@ public class ShopTests : Play
     }
 
     [Fact]
-    public void J15_ChosenSkinIsSavedAndRestoredOnTheNextMenu()
+    public void ChosenSkinIsSavedAndRestoredOnTheNextMenu()
     {
         PlayerPrefs.SetString("CharacterIsUnlock1", "Unlocked");
         PlayerPrefs.SetString("CycleIsUnlock3", "Unlock");
@@ -73,7 +73,7 @@ public class ShopTests : Play
     }
 
     [Fact]
-    public void J16_SkinCategoryPanels()
+    public void SkinCategoryPanels()
     {
         Start(1);
         Do("call StoreHandler CharacterParent");
@@ -85,7 +85,7 @@ public class ShopTests : Play
     }
 
     [Fact]
-    public void J17_UnlockAllSkins()
+    public void UnlockAllSkins()
     {
         Start(1);
         Do("call StoreHandler UnlockAllCharacter", "call StoreHandler UnlockAllCycle");
